@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class WeaponSpawnEnemy : MonoBehaviour {
+
+	public GameObject WeaponPrefab;
+	public Transform WeaponHandler;
+
+	// Use this for initialization
+	void Start () {
+
+		// The weapon is parented to the handler so it follows the hand.
+		GameObject enemyWeapon = Instantiate(WeaponPrefab, WeaponHandler.transform.position, WeaponHandler.transform.rotation) as GameObject;
+		enemyWeapon.transform.parent = WeaponHandler;
+
+		WeaponPrefab.transform.position = WeaponHandler.transform.position;
+		WeaponPrefab.transform.rotation = WeaponHandler.transform.rotation;
+	}
+
+
+
+}
