@@ -34,7 +34,8 @@ public class Spawner : MonoBehaviour
 	private int WavesArrayFiller;
 	/// <summary>
 	/// Wave index: spawning uses Waves[maxArray] then increments it, so it also counts finished
-	/// waves and is compared with BossWaveNumber and Waves.Length.
+	/// waves and is compared with BossWaveNumber and Waves.Length; it passes Waves.Length once the
+	/// last wave has spawned.
 	/// </summary>
 	private int maxArray;
 	private int EnemyCount;
@@ -195,6 +196,7 @@ public class Spawner : MonoBehaviour
 					// finishes after the third.
 					if(maxArray == Waves.Length)											//Sobald alle Wellen erstellt wurden 
 					{
+					maxArray ++;
 					StopCoroutine(coroutine);												//Coroutine wird beendet
 					break;
 					}
@@ -235,12 +237,12 @@ public class Spawner : MonoBehaviour
 
 
 	/// <summary>
-	/// Win check: all waves consumed, no counted enemies left and no restart pending. EnemyOnLife
+	/// Win check: all waves spawned, no counted enemies left and no restart pending. EnemyOnLife
 	/// is only reset, never decremented here, so reaching 0 depends on code outside this class.
 	/// </summary>
 	void LockOutTrue()
 	{
-		if(maxArray == Waves.Length && EnemyOnLife == 0 && restart == false)				//Wenn alle Gegner in der letzten Welle angespwant wurden und keine mehr draußen sind und der
+		if(maxArray > Waves.Length && EnemyOnLife == 0 && restart == false)				//Wenn alle Gegner in der letzten Welle angespwant wurden und keine mehr draußen sind und der
 																							//Restart auf falsch steht
 		{
 			musicSound.StopBattleMusic ();													//Stoppt die Battlemusik
