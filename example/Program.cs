@@ -29,16 +29,21 @@ public static class Scenes
 
 	public static Transform[] Points(string name, int count, Transform parent)
 	{
-		return Enumerable.Range(0, count).Select(i => Obj(name + i, "Untagged", parent).transform).ToArray();
+		Transform[] points = Enumerable.Range(0, count).Select(i => Obj(name + i, "Untagged", parent).transform).ToArray();
+		for (int i = 0; i < count; i++)
+		{
+			points[i].localPosition = new Vector3(i, 0, 0);
+		}
+		return points;
 	}
 
-	/// <summary>One cell with a spawner of two enemy kinds and a boss at wave 2, walls and an exit.</summary>
+	/// <summary>One cell with a spawner of two enemy kinds and a boss at wave 2, and two walls.</summary>
 	public static Node Cell()
 	{
 		return new Node
 		{
 			myWallMaterial = Node.WallMaterial.Stone,
-			serializedWalls = new[] { new Node.SerializableWalls { myWallTyp = Node.SerializableWalls.WallTyp.Wall }, new Node.SerializableWalls { myWallTyp = Node.SerializableWalls.WallTyp.Door, Exit = true } },
+			serializedWalls = new[] { new Node.SerializableWalls { myWallTyp = Node.SerializableWalls.WallTyp.Wall }, new Node.SerializableWalls { myWallTyp = Node.SerializableWalls.WallTyp.Door } },
 			UseEnemySpawner = true,
 			WavesLengthIndex = 3,
 			serializedSpawner = new[] { new Node.SerializablEnemies { enemyName = Node.SerializablEnemies.EnemyName.E1 }, new Node.SerializablEnemies { enemyName = Node.SerializablEnemies.EnemyName.E2 } },
@@ -67,7 +72,6 @@ public static class Scenes
 			Spawner spawner = Add<Spawner>("Spawner" + i, "Spawner");
 			spawner.SpawnerNumber = i;
 			spawner.SpawnPoints = Points("SpawnPoint", 2, spawner.transform).Select(p => p.gameObject.AddComponent<SpawnPointEnemy>()).ToArray();
-			spawner.SpawnPoints[1].transform.localPosition = new Vector3(4, 0, 0);
 			spawner.myColliders = new[] { spawner.GetComponent<BoxCollider>() };
 			spawner.BattleImage = Obj("BattleImage", "Untagged", spawner.transform);
 			spawner.startWait = 1;
@@ -183,7 +187,7 @@ static class Program
 		Engine.Reset();
 		Border[] border = new Border[15];
 		border[0] = new Border { myWallMaterial = Border.WallMaterial.Stone, myWallTyp = Border.WallTyp.Wall };
-		border[1] = new Border { myWallMaterial = Border.WallMaterial.Stone, myWallTyp = Border.WallTyp.Door };
+		border[1] = new Border { myWallMaterial = Border.WallMaterial.Stone, myWallTyp = Border.WallTyp.Door, Exit = true };
 		Scenes.LevelAssets("Level1.1", new[] { Scenes.Cell() }, border);
 
 		Show("Menu: the levels are locked, the level panel opens");
