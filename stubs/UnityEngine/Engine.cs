@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 0.02f;
+		public const float FrameTime = 1 / 32f;
 		public static readonly List<string> Output = new List<string>();
 		public static UnityEngine.Advertisements.ShowResult? AdResult;
 
