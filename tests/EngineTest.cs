@@ -18,6 +18,8 @@ public abstract class EngineTest
 
 	protected static GameObject[] Named(string name) => Engine.SceneObjects.Where(o => o.name == name).ToArray();
 
+	protected static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
+
 	protected static Collider Contact(string tag) => Scenes.Obj(tag, tag).AddComponent<BoxCollider>();
 
 	/// <summary>Loads the level as the play scene does once the level select saved its name; gives the player.</summary>

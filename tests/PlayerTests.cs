@@ -12,8 +12,6 @@ public class PlayerTests : EngineTest
 {
 	static bool Near(Vector3 a, Vector3 b) => (a - b).magnitude < 0.01f;
 
-	static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
-
 	[Fact]
 	public void PauseMenu_EscapeTogglesThePanelAndTheButtonsLoadAndQuit()
 	{
