@@ -145,7 +145,8 @@ public class Spawner : MonoBehaviour
 		W2DoorOpener.SpawnerCount ++;
 
 
-		if(GameObject.FindGameObjectsWithTag ("DoorExitImage") != null)
+		// On a restart the images are hidden and can't be found by tag, so the stored ones stay.
+		if(GameObject.FindGameObjectsWithTag ("DoorExitImage").Length > 0)
 			{
 			DoorExitImage = GameObject.FindGameObjectsWithTag ("DoorExitImage");			//Findet alle mit dem DoorExitImage Tag 
 			}
@@ -407,7 +408,8 @@ public class Spawner : MonoBehaviour
 
 		DestroyAllObjects ();																//Zerstört alle Gegner
 		// Start runs again after a one-second delay, rebuilding waves and a new coroutine; it also
-		// increments W2DoorOpener.SpawnerCount again.
+		// increments W2DoorOpener.SpawnerCount again, so this spawner's count is taken back first.
+		W2DoorOpener.SpawnerCount --;
 		StartCoroutine (Example ());													//ruft die Timer Coroutine wo 1 sec. gewartet wird 
 		if(WavesText != null)
 		{

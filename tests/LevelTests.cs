@@ -127,6 +127,7 @@ public class LevelTests : EngineTest
 		spawner.SendMessage("OnTriggerEnter", player);
 		Assert.NotEmpty(Fight(spawner));
 		Assert.True(spawner == null);
+		Assert.True(GameObject.Find("DoorExitImage") != null);
 	}
 
 	[Fact]
