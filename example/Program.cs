@@ -123,7 +123,8 @@ public static class Scenes
 		Obj("DoorExitImage", "DoorExitImage");
 		Obj("EntryDoor", "CloseDoor");
 		Add<GUI_Settings>("GUI").MenuPanel = Obj("MenuPanel");
-		Add<Animator>("ExitDoor").gameObject.AddComponent<W2DoorOpener>().anim = GameObject.Find("ExitDoor").GetComponent<Animator>();
+		W2DoorOpener exitDoor = Add<W2DoorOpener>("ExitDoor");
+		exitDoor.anim = exitDoor.gameObject.AddComponent<Animator>();
 
 		vThirdPersonController player = Add<vThirdPersonController>("Player", "Player");
 		player.gameObject.AddComponent<PlayerMovement>();

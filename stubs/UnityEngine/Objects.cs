@@ -49,8 +49,6 @@ namespace UnityEngine
 		internal bool asset;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
