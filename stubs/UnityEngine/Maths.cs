@@ -167,6 +167,6 @@ namespace UnityEngine
 
 		public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
 
-		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + random.Next(0, 16777217) / 16777216f * (max - min);
 	}
 }
