@@ -90,8 +90,7 @@ public static class Scenes
 			}
 		}
 		GameObject goal = Obj("Goal");
-		goal.AddComponent<Exit>();
-		goal.AddComponent<BoxCollider>();
+		Obj("Goal", "Untagged", goal.transform).AddComponent<Exit>().gameObject.AddComponent<BoxCollider>();
 		Engine.AddResource("Wall/Goal", goal);
 		foreach (string enemy in Enum.GetNames(typeof(Node.SerializablEnemies.EnemyName)))
 		{
@@ -148,7 +147,7 @@ public static class Scenes
 	{
 		Dictionary<GameObject, float> born = new Dictionary<GameObject, float>();
 		List<string> killed = new List<string>();
-		string boss = spawner.Boss?.name, waves = spawner.WavesText.text;
+		string boss = spawner.Boss?.name + "(Clone)", waves = spawner.WavesText.text;
 		for (float t = 0; spawner != null && t < seconds; t += Engine.FrameTime)
 		{
 			Engine.Step();
@@ -202,7 +201,7 @@ static class Program
 
 		Collider player = Scenes.PlayScene();
 		Engine.Step();
-		Show("Level loaded: " + GameObject.FindGameObjectWithTag("LevelManager").name + "; built: " + string.Join(", ", Engine.SceneObjects.Select(o => o.name).Where(n => n == "Wall" || n == "Door" || n == "Goal" || n.StartsWith("Spawner"))));
+		Show("Level loaded: " + GameObject.FindGameObjectWithTag("LevelManager").name + "; built: " + string.Join(", ", Engine.SceneObjects.Select(o => o.name).Where(n => n.EndsWith("(Clone)"))));
 
 		Spawner spawner = GameObject.FindGameObjectWithTag("Spawner").GetComponent<Spawner>();
 		spawner.SendMessage("OnTriggerEnter", player);

@@ -23,9 +23,9 @@ public class LevelTests : EngineTest
 		Engine.Step();
 
 		LevelManager manager = GameObject.FindGameObjectWithTag("LevelManager").GetComponent<LevelManager>();
-		Assert.Equal("Level1.2", manager.name);
+		Assert.Equal("Level1.2(Clone)", manager.name);
 		Assert.Equal(new[] { 2, 3 }, manager.serializedNodes.Select(n => n.maxEnemiesArray));
-		Assert.True(GameObject.Find("Areal").transform.position == new Vector3(10, 0, 0));
+		Assert.True(GameObject.Find("Areal(Clone)").transform.position == new Vector3(10, 0, 0));
 	}
 
 	[Fact]
@@ -47,14 +47,14 @@ public class LevelTests : EngineTest
 		}
 		Level("Level1.1", new[] { stone, none, wood });
 
-		Assert.Single(Named("Wall"));
-		Assert.True(Named("Goal")[0].transform.position == GameObject.Find("Cell0Wall1").transform.position);
-		Assert.Single(Named("Spawner0"));
-		Assert.Empty(Named("Spawner1"));
-		Assert.Single(Named("Obstacles"));
-		Assert.Single(Named("Fence"));
-		Assert.Single(Named("RandomObject"));
-		Assert.Empty(Named("Door"));
+		Assert.Single(Named("Wall(Clone)"));
+		Assert.True(Named("Goal(Clone)")[0].transform.position == GameObject.Find("Cell0Wall1").transform.position);
+		Assert.Single(Named("Spawner0(Clone)"));
+		Assert.Empty(Named("Spawner1(Clone)"));
+		Assert.Single(Named("Obstacles(Clone)"));
+		Assert.Single(Named("Fence(Clone)"));
+		Assert.Single(Named("RandomObject(Clone)"));
+		Assert.Empty(Named("Door(Clone)"));
 	}
 
 	[Fact]
@@ -67,17 +67,17 @@ public class LevelTests : EngineTest
 		border[6] = new Border { myWallMaterial = Border.WallMaterial.City, Exit = true };
 		Level("Level1.1", new Node[0], border);
 
-		Assert.True(Named("Wall").Single().transform.position == new Vector3(0, 0, 0));
-		Assert.True(Named("Door").Single().transform.position == new Vector3(4, 0, 0));
-		Assert.True(Named("Goal").Single().transform.position == new Vector3(4, 0, 0));
+		Assert.True(Named("Wall(Clone)").Single().transform.position == new Vector3(0, 0, 0));
+		Assert.True(Named("Door(Clone)").Single().transform.position == new Vector3(4, 0, 0));
+		Assert.True(Named("Goal(Clone)").Single().transform.position == new Vector3(4, 0, 0));
 	}
 
 	[Fact]
 	public void WaveFight_SpawnsWavesAndBossThenReopensDoorsAndShowsExitAfterTheLastSpawner()
 	{
 		Collider player = Level("Level1.1", new[] { Cell(), Cell() });
-		Spawner first = GameObject.Find("Spawner0").GetComponent<Spawner>();
-		GameObject second = GameObject.Find("Spawner1"), door = GameObject.Find("EntryDoor"), exitImage = GameObject.Find("DoorExitImage");
+		Spawner first = GameObject.Find("Spawner0(Clone)").GetComponent<Spawner>();
+		GameObject second = GameObject.Find("Spawner1(Clone)"), door = GameObject.Find("EntryDoor"), exitImage = GameObject.Find("DoorExitImage");
 		Text waves = GameObject.Find("WavesText").GetComponent<Text>();
 		first.Waves = new[] { 1, 1, 1 };
 
@@ -90,13 +90,13 @@ public class LevelTests : EngineTest
 		Assert.True(waves.enabled);
 		Assert.Equal("Waves: 1/3", waves.text);
 		GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
-		Assert.Contains(enemy.name, new[] { "E1", "E2" });
+		Assert.Contains(enemy.name, new[] { "E1(Clone)", "E2(Clone)" });
 		Assert.True(enemy.transform.position == first.SpawnPoints[0].transform.position || enemy.transform.position == first.SpawnPoints[1].transform.position);
 
 		var killed = Fight(first);
 		Assert.True(first == null);
 		Assert.Equal(4, killed.Count);
-		Assert.Equal("E8", killed[2]);
+		Assert.Equal("E8(Clone)", killed[2]);
 		Assert.True(second.activeSelf && door.activeSelf);
 		Assert.False(exitImage.activeSelf);
 		Assert.Equal(3, Printed("Sound: EnemySpawn on BattlePlayer"));
@@ -148,13 +148,13 @@ public class LevelTests : EngineTest
 		door.SendMessage("OnTriggerEnter", player);
 		Engine.Step();
 		Assert.True(early == null && enemy == null && door.DoorOpenerCollider == null);
-		Assert.Equal(new[] { "Animation: Door OpenTheDoor", "Sound: Open on DoorSound" }, Engine.Output);
+		Assert.Equal(new[] { "Animation: Door OpenTheDoor", "Sound: Open on DoorSound(Clone)" }, Engine.Output);
 
 		closer.SendMessage("OnTriggerEnter", player);
 		Engine.Step();
 		Assert.True(closer == null && door == null);
 		Assert.Equal(1, Printed("Animation: Door CloseTheDoor"));
-		Assert.Equal(1, Printed("Sound: Close on DoorSound"));
+		Assert.Equal(1, Printed("Sound: Close on DoorSound(Clone)"));
 	}
 
 	[Fact]
@@ -177,14 +177,12 @@ public class LevelTests : EngineTest
 	[Fact]
 	public void ReachGoal_UnlocksTheNextLevelStopsTimeAndShowsTheExitMenu()
 	{
-		PlayerPrefs.SetString("LevelName", "Level1.3");
-		GameObject panel = Obj("ExitMenuPanel");
-		Add<LockLevel>("LockLevel");
-		Collider goal = Add<BoxCollider>("Goal");
-		goal.gameObject.AddComponent<Exit>();
-		Collider player = Contact("Player");
-		player.gameObject.AddComponent<PlayerMovement>();
-		Engine.Step();
+		Border[] border = new Border[15];
+		border[3] = new Border { myWallMaterial = Border.WallMaterial.Stone, myWallTyp = Border.WallTyp.Door, Exit = true };
+		Collider player = Level("Level1.3", new Node[0], border);
+		Collider goal = GameObject.Find("Goal").GetComponent<Collider>();
+		GameObject panel = goal.GetComponent<Exit>().ExitMenu;
+		Assert.Equal("Goal(Clone)", goal.transform.root.name);
 		Assert.False(panel.activeSelf);
 
 		player.SendMessage("OnTriggerEnter", Contact("Wall"));
@@ -231,6 +229,6 @@ public class LevelTests : EngineTest
 		LevelAssets("Level1.2", new[] { Cell() }, new Border[15]);
 		PlayScene();
 		Engine.Step();
-		Assert.Equal("Level1.2", GameObject.FindGameObjectWithTag("LevelManager").name);
+		Assert.Equal("Level1.2(Clone)", GameObject.FindGameObjectWithTag("LevelManager").name);
 	}
 }

@@ -159,9 +159,9 @@ public class PlayerTests : EngineTest
 		PlayerPrefs.SetInt("SelectedWeapon", 2);
 		Engine.Step();
 		Transform model = sword.transform.Cast<Transform>().Single();
-		Assert.Equal("Swords/2", model.name);
+		Assert.Equal("Swords/2(Clone)", model.name);
 		Assert.True(model.position == new Vector3(1, 2, 3));
-		Assert.Equal("Shields/0", shield.transform.Cast<Transform>().Single().name);
+		Assert.Equal("Shields/0(Clone)", shield.transform.Cast<Transform>().Single().name);
 		Assert.Same(sword, inventory.WeaponSpawnScript);
 
 		inventory.SelectSwordInt(1);
@@ -171,8 +171,8 @@ public class PlayerTests : EngineTest
 		inventory.SafeShieldNumber();
 		inventory.ShieldSpawnFunktion();
 		Engine.Step();
-		Assert.Equal("Swords/1", sword.transform.Cast<Transform>().Single().name);
-		Assert.Equal("Shields/1", shield.transform.Cast<Transform>().Single().name);
+		Assert.Equal("Swords/1(Clone)", sword.transform.Cast<Transform>().Single().name);
+		Assert.Equal("Shields/1(Clone)", shield.transform.Cast<Transform>().Single().name);
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedWeapon") * PlayerPrefs.GetInt("SelectedShields"));
 	}
 
@@ -243,7 +243,7 @@ public class PlayerTests : EngineTest
 		barrel.SoundDestruct = Clips("Crash")[0];
 		Engine.Step();
 		Assert.True(crate == null);
-		Assert.Single(Named("Potion"));
+		Assert.Single(Named("Potion(Clone)"));
 
 		barrel.SendMessage("OnTriggerEnter", Contact("Player"));
 		Collider weapon = Contact("DestroyCollider");
@@ -258,12 +258,12 @@ public class PlayerTests : EngineTest
 		Assert.True(barrel == null);
 		Assert.Equal(4, Printed("Sound: Hit at (0.0, 0.0, 5.0)"));
 		Assert.Equal(1, Printed("Sound: Crash at (0.0, 0.0, 5.0)"));
-		Assert.True(Named("Broken").Single().transform.position == new Vector3(0, 0, 5));
-		Assert.True(Named("Potion")[1].transform.position == new Vector3(0, 2, 5));
+		Assert.True(Named("Broken(Clone)").Single().transform.position == new Vector3(0, 0, 5));
+		Assert.True(Named("Potion(Clone)")[1].transform.position == new Vector3(0, 2, 5));
 
 		Engine.Run(5);
-		Assert.Empty(Named("Broken"));
-		Assert.Single(Named("Potion"));
+		Assert.Empty(Named("Broken(Clone)"));
+		Assert.Single(Named("Potion(Clone)"));
 	}
 
 	[Fact]

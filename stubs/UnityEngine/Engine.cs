@@ -302,6 +302,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, map);
+			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
 			{
 				for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
