@@ -156,8 +156,15 @@ public class PlayerTests : EngineTest
 		shield.spawnPoints = shield.transform;
 		shield.FolderName = "Shields";
 		Obj("Old", "Untagged", shield.transform);
+		SelectedButton swordButtons = Add<SelectedButton>("SwordButtons"), shieldButtons = Add<SelectedButton>("ShieldButtons");
+		swordButtons.myWeaponTyp = SelectedButton.WeaponTyp.Sword;
+		swordButtons.Buttons = Points("Sword", 3, swordButtons.transform).Select(p => p.gameObject.AddComponent<Image>()).ToArray();
+		shieldButtons.myWeaponTyp = SelectedButton.WeaponTyp.Shield;
+		shieldButtons.Buttons = Points("Shield", 2, shieldButtons.transform).Select(p => p.gameObject.AddComponent<Image>()).ToArray();
 		PlayerPrefs.SetInt("SelectedWeapon", 2);
 		Engine.Step();
+		Assert.Equal(new[] { Color.white, Color.white, Color.blue }, swordButtons.Buttons.Select(b => b.color));
+		Assert.Equal(new[] { Color.blue, Color.white }, shieldButtons.Buttons.Select(b => b.color));
 		Transform model = sword.transform.Cast<Transform>().Single();
 		Assert.Equal("Swords/2(Clone)", model.name);
 		Assert.True(model.position == new Vector3(1, 2, 3));
@@ -170,7 +177,11 @@ public class PlayerTests : EngineTest
 		inventory.SelectShieldInt(1);
 		inventory.SafeShieldNumber();
 		inventory.ShieldSpawnFunktion();
+		swordButtons.ColorSeletedButton();
+		shieldButtons.ColorSeletedButton();
 		Engine.Step();
+		Assert.Equal(new[] { Color.white, Color.blue, Color.white }, swordButtons.Buttons.Select(b => b.color));
+		Assert.Equal(new[] { Color.white, Color.blue }, shieldButtons.Buttons.Select(b => b.color));
 		Assert.Equal("Swords/1(Clone)", sword.transform.Cast<Transform>().Single().name);
 		Assert.Equal("Shields/1(Clone)", shield.transform.Cast<Transform>().Single().name);
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedWeapon") * PlayerPrefs.GetInt("SelectedShields"));
