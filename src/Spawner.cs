@@ -246,6 +246,7 @@ public class Spawner : MonoBehaviour
 		if(maxArray > Waves.Length && EnemyOnLife == 0 && restart == false)				//Wenn alle Gegner in der letzten Welle angespwant wurden und keine mehr draußen sind und der
 																							//Restart auf falsch steht
 		{
+			CancelInvoke ("LockOutTrue");													//Der Sieg zählt nur einmal
 			musicSound.StopBattleMusic ();													//Stoppt die Battlemusik
 
 			for(int i=0; i <DoorOpeners.Length; i++)										//Macht die geschlossenen Türen wieder auf 
@@ -268,8 +269,7 @@ public class Spawner : MonoBehaviour
 			// Reactivates only the spawners deactivated when this fight started; SpawnerOnLife is
 			// that stored list.
 			AktivedAllSpawner ();															//Alle Spawner werden aktiviert		
-			// The delay lets the repeating invokes and the door and image work finish before the
-			// object is removed.
+			// The delay lets the door and image work finish before the object is removed.
 			Destroy(gameObject , 2.0f);														//Zerstöre Spawner
 
 			if(WavesText != null)																//Setzt den Wave Text zurück und macht ihn unsichtbar

@@ -80,6 +80,8 @@ public class LevelTests : EngineTest
 		GameObject second = GameObject.Find("Spawner1(Clone)"), door = GameObject.Find("EntryDoor"), exitImage = GameObject.Find("DoorExitImage");
 		Text waves = GameObject.Find("WavesText").GetComponent<Text>();
 		first.Waves = new[] { 1, 1, 1 };
+		first.startWait = 0.25f;
+		first.spawnWait = 0.125f;
 
 		first.SendMessage("OnTriggerEnter", Contact("Wall"));
 		Assert.True(second.activeSelf);
@@ -88,7 +90,7 @@ public class LevelTests : EngineTest
 		Assert.False(second.activeSelf || door.activeSelf || exitImage.activeSelf);
 		Assert.Equal(1, Printed("Snapshot: InCombat in 0.47 s"));
 		Assert.True(waves.enabled);
-		Assert.Equal("Waves: 1/3", waves.text);
+		Assert.Equal("Waves: 2/3", waves.text);
 		GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
 		Assert.Contains(enemy.name, new[] { "E1(Clone)", "E2(Clone)" });
 		Assert.True(enemy.transform.position == first.SpawnPoints[0].transform.position || enemy.transform.position == first.SpawnPoints[1].transform.position);
@@ -99,6 +101,8 @@ public class LevelTests : EngineTest
 		Assert.Equal("E8(Clone)", killed[2]);
 		Assert.True(second.activeSelf && door.activeSelf);
 		Assert.False(exitImage.activeSelf);
+		Assert.Equal(1, W2DoorOpener.SpawnerCount);
+		Assert.Equal(2, Printed("Snapshot: OutOfCombat in 7.5 s"));
 		Assert.Equal(3, Printed("Sound: EnemySpawn on BattlePlayer"));
 
 		second.SendMessage("OnTriggerEnter", player);
