@@ -79,9 +79,7 @@ public class W2DoorOpener : MonoBehaviour
 
 				}
 
-				// Independent of the first block, so on the first entry with no spawners counted
-				// the open trigger and sound run twice.
-				if(SpawnerCount <= 0 && anim != null) 											//Der Andere Teil wo eine Tür aufgeht wenn ein Collider engaged wurde
+				else if(SpawnerCount <= 0 && anim != null) 											//Der Andere Teil wo eine Tür aufgeht wenn ein Collider engaged wurde
 						{																				//wenn die Anzahl an aktiven Spawnern 0 ist öffnet sich eine Tür bzw die Exit Tür
 						anim.SetTrigger (OpenAnimationName);											//Gleiches wie bei dem anderen 
 

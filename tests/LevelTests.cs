@@ -167,15 +167,24 @@ public class LevelTests : EngineTest
 		GameObject[] images = { Obj("Image", "DoorExitImage"), Obj("Image", "DoorExitImage") };
 		W2DoorOpener door = Add<W2DoorOpener>("ExitDoor");
 		door.anim = door.gameObject.AddComponent<Animator>();
+		door.audioSource = Engine.Asset(Add<AudioSource>("DoorSound").gameObject);
+		door.OpenDoorSounds = new() { new AudioClip { name = "Open" } };
+		Collider player = Contact("Player");
 		Engine.Step();
-		W2DoorOpener.SpawnerCount = 1;
 
 		door.SendMessage("OnTriggerEnter", Contact("Enemy"));
 		Assert.Empty(Engine.Output);
-		door.SendMessage("OnTriggerEnter", Contact("Player"));
-		Assert.Equal(1, Printed("Animation: ExitDoor OpenTheDoor"));
+		door.SendMessage("OnTriggerEnter", player);
+		Assert.Equal(new[] { "Animation: ExitDoor OpenTheDoor", "Sound: Open on DoorSound(Clone)" }, Engine.Output);
 		Assert.True(W2DoorOpener.ExitAktivated);
 		Assert.False(images[0].activeSelf || images[1].activeSelf);
+
+		W2DoorOpener.SpawnerCount = 1;
+		door.SendMessage("OnTriggerEnter", player);
+		Assert.Equal(2, Engine.Output.Count);
+		W2DoorOpener.SpawnerCount = 0;
+		door.SendMessage("OnTriggerEnter", player);
+		Assert.Equal(2, Printed("Animation: ExitDoor OpenTheDoor"));
 	}
 
 	[Fact]
