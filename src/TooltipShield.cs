@@ -62,8 +62,8 @@ public class TooltipShield : MonoBehaviour {
 		
 		for (int i = 0; i < WeaponCost.Length; i++) {
 			
-			// GetInt returns 0 for a key never saved, and 0 counts as owned.
-			WeaponCost [i] = PlayerPrefs.GetInt ("ShieldCost" + i);
+			// A price never saved reads as its starting price; a saved 0 counts as owned.
+			WeaponCost [i] = PlayerPrefs.GetInt ("ShieldCost" + i, WeaponCost2 [i]);
 		}
 
 		// Match the set button

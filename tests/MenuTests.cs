@@ -172,9 +172,8 @@ public class MenuTests : EngineTest
 		panel.WeaponCost2 = new[] { 0, 200, 500 };
 		ScoreManager.score = 150;
 		Engine.Step();
-		panel.SaveRestart();
-		Assert.Equal(0, ScoreManager.score);
-		Assert.Equal(500, PlayerPrefs.GetInt("ShieldCost2"));
+		Assert.Equal("Price: 0", panel.cost.text);
+		Assert.True(panel.SelectButton.activeSelf);
 
 		panel.SelectTooltip(1);
 		Assert.Equal(new[] { "Icon1", "Item1", "Price: 200", "Damage: 11", "Stamina: 6", "Defense: 1", "Text1" }, Shown(panel));
@@ -182,13 +181,18 @@ public class MenuTests : EngineTest
 		Assert.Equal(Color.magenta, panel.qualityText.color);
 		panel.Bay();
 		Assert.Equal(200, panel.WeaponCost[1]);
+		Assert.False(panel.SelectButton.activeSelf);
 
 		panel.Monye();
 		panel.Bay();
-		Assert.Equal(300, ScoreManager.score);
-		Assert.Equal(0, PlayerPrefs.GetInt("ShieldCost1"));
-		Assert.True(PlayerPrefs.HasKey("ShieldCost1"));
+		panel.SendMessage("Start");
+		Assert.Equal(450, ScoreManager.score);
+		Assert.Equal(new[] { 0, 0, 500 }, panel.WeaponCost);
 		Assert.True(panel.SelectButton.activeSelf);
+
+		panel.SaveRestart();
+		Assert.Equal(0, ScoreManager.score);
+		Assert.Equal(200, PlayerPrefs.GetInt("ShieldCost1"));
 	}
 
 	[Fact]

@@ -65,7 +65,9 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 
-		public static int GetInt(string key) => prefs.TryGetValue(key, out object v) && v is int i ? i : 0;
+		public static int GetInt(string key) => GetInt(key, 0);
+
+		public static int GetInt(string key, int defaultValue) => prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 
 		public static float GetFloat(string key) => prefs.TryGetValue(key, out object v) && v is float f ? f : 0;
 
