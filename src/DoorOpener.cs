@@ -40,8 +40,7 @@ public class DoorOpener : MonoBehaviour
 			gameObject.tag = "DoorOpener";
 
 			DestroyAllObjects ();
-			// FindGameObjectsWithTag skips inactive objects, so only spawners that are still
-			// active are found here.
+			// Spawners are found with the inactive ones, so those switched off come back.
 			AktivedAllSpawner ();
 
 			if(anim != null)
@@ -107,7 +106,7 @@ public class DoorOpener : MonoBehaviour
 	{
 		if(GameObject.FindGameObjectsWithTag ("Spawner") != null)
 		{
-			SpawnerOnLife = GameObject.FindGameObjectsWithTag ("Spawner");
+			SpawnerOnLife = System.Array.ConvertAll (FindObjectsOfType<Spawner> (true), spawner => spawner.gameObject);
 
 			for(int i=0; i <SpawnerOnLife.Length; i++)
 			{

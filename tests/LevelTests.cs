@@ -137,7 +137,9 @@ public class LevelTests : EngineTest
 	[Fact]
 	public void EntryDoor_OpensOnceClearingEnemiesAndTheCloserClosesIt()
 	{
-		Collider player = Contact("Player");
+		Collider player = Level("Level1.1", new[] { Cell() });
+		GameObject spawner = GameObject.Find("Spawner0(Clone)");
+		spawner.SetActive(false);
 		GameObject enemy = Obj("E1", "Enemy");
 		DoorOpener door = Add<DoorOpener>("Door");
 		door.anim = door.gameObject.AddComponent<Animator>();
@@ -147,11 +149,12 @@ public class LevelTests : EngineTest
 		door.CloseDoorSounds = new() { new AudioClip { name = "Close" } };
 		GameObject early = Add<DoorCloser>("EarlyCloser").gameObject, closer = Add<DoorCloser>("Closer").gameObject;
 		Engine.Step();
+		Engine.Output.Clear();
 
 		early.SendMessage("OnTriggerEnter", player);
 		door.SendMessage("OnTriggerEnter", player);
 		Engine.Step();
-		Assert.True(early == null && enemy == null && door.DoorOpenerCollider == null);
+		Assert.True(early == null && enemy == null && door.DoorOpenerCollider == null && spawner.activeSelf);
 		Assert.Equal(new[] { "Animation: Door OpenTheDoor", "Sound: Open on DoorSound(Clone)" }, Engine.Output);
 
 		closer.SendMessage("OnTriggerEnter", player);

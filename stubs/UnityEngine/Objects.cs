@@ -40,6 +40,8 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
+
+		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Component => Engine.objects.Where(o => !o.destroyed && !o.asset && (includeInactive || o.activeInHierarchy)).SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
 	}
 
 	public sealed class GameObject : Object
