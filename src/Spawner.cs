@@ -129,9 +129,9 @@ public class Spawner : MonoBehaviour
 
 		GameController = GameObject.FindGameObjectWithTag("GameController").GetComponent<vGameController>();  //Holt sich das Gamecontroller script 
 
-		// GameObject.Find throws here if no active "WavesText" object exists, because GetComponent
-		// is called on null before the check below.
-		WavesText = GameObject.Find ("WavesText").GetComponent<Text> ();
+		// Without an active "WavesText" object the spawner runs with no wave text.
+		GameObject wavesTextObject = GameObject.Find ("WavesText");
+		WavesText = wavesTextObject != null ? wavesTextObject.GetComponent<Text> () : null;
 
 		if(WavesText != null)																//Macht Wave Name am anfang unsichtbar
 		{

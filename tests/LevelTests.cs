@@ -20,7 +20,9 @@ public class LevelTests : EngineTest
 		LevelAssets("Level1.2", new[] { Cell(), three }, new Border[15]);
 		PlayScene();
 		GameObject.Find("LoadLevelManager").transform.position = new Vector3(10, 0, 0);
+		GameObject.Find("WavesText").SetActive(false);
 		Engine.Step();
+		Assert.Equal(2, W2DoorOpener.SpawnerCount);
 
 		LevelManager manager = GameObject.FindGameObjectWithTag("LevelManager").GetComponent<LevelManager>();
 		Assert.Equal("Level1.2(Clone)", manager.name);
