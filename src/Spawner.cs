@@ -25,6 +25,7 @@ public class Spawner : MonoBehaviour
 	private GameObject currentEnemy;								
 	private int indexOfEnemy;
 	IEnumerator coroutine;											//Rundell für Enemy Spawner
+	bool coroutineRunning;
 	public SpawnPointEnemy[] SpawnPoints; 
 	/// <summary>
 	/// Enemy count per wave; rebuilt randomly on every Start, including the restart path.
@@ -222,17 +223,19 @@ public class Spawner : MonoBehaviour
 	void CheckEnemyOnLife()																	//Funktion welche prüft ob es noch Gegner gibt in der Szene
 	{
 		// StartCoroutine on the same stored IEnumerator resumes it from its last yield rather than
-		// restarting it.
-		if(EnemyOnLife < EnemyCount && maxArray <= Waves.Length)							/*Wenn die Gegner die auf dem Spawner am leben sind kleiner sind als die Anzahl an in der WelleEnemyCount 
+		// restarting it; it is called only while paused, since a running one would be stepped twice.
+		if(EnemyOnLife < EnemyCount && maxArray <= Waves.Length && coroutineRunning == false)							/*Wenn die Gegner die auf dem Spawner am leben sind kleiner sind als die Anzahl an in der WelleEnemyCount 
 																								 und maxArray kleiner gleich der Länge von Waves ist 
 																							*/
 		{
 			StartCoroutine(coroutine);														//Starte Coroutine
+			coroutineRunning = true;
 		}
 
 		else if (EnemyOnLife >= EnemyCount)													//Wenn die Gegner am leben größer oder gleich der Gegneranzahl der Welle sind
 		{
 			StopCoroutine (coroutine);														//Beander Coroutine
+			coroutineRunning = false;
 		}
 	}
 
@@ -333,6 +336,7 @@ public class Spawner : MonoBehaviour
 			musicSound = GameObject.FindGameObjectWithTag("Player").GetComponent<Music>();	//Holt sich Musik Sounds vom Spieler
         
 			StartCoroutine(coroutine);														//Startet die Coroutine zum Spawn
+			coroutineRunning = true;
 
 			musicSound.PlayBattleMusic();													//Ließt die Play Funktion von der Musik
 
