@@ -33,10 +33,11 @@ public class ShieldSpawn : MonoBehaviour {
 		WeaponSpawndFunktion ();
 		
 		//Find the SelectButtonScript
-		SelectButtonScript = GameObject.FindGameObjectWithTag("Inventory").GetComponent<SelectButton>();
+		GameObject inventory = GameObject.FindGameObjectWithTag("Inventory");
+		SelectButtonScript = inventory != null ? inventory.GetComponent<SelectButton>() : null;
 		
-		// Needs an object tagged "Inventory". Without one, FindGameObjectWithTag returns null and
-		// GetComponent throws.
+		// Registration lets SelectButton respawn this shield; without an "Inventory" object none
+		// happens.
 		if (SelectButtonScript != null) {
 			SelectButtonScript.ShieldSpawnScript = this;
 		}

@@ -33,10 +33,11 @@ public class WeaponSpawn : MonoBehaviour {
 		WeaponSpawndFunktion ();
 
 		//Find the SelectButtonScript
-		SelectButtonScript = GameObject.FindGameObjectWithTag("Inventory").GetComponent<SelectButton>();
+		GameObject inventory = GameObject.FindGameObjectWithTag("Inventory");
+		SelectButtonScript = inventory != null ? inventory.GetComponent<SelectButton>() : null;
 		
-		// Registration lets SelectButton respawn this weapon. The "Inventory" tag must exist or
-		// the lookup throws.
+		// Registration lets SelectButton respawn this weapon; without an "Inventory" object none
+		// happens.
 		if (SelectButtonScript != null) {
 			SelectButtonScript.WeaponSpawnScript = this;
 		}
