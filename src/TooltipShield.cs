@@ -223,7 +223,8 @@ public class TooltipShield : MonoBehaviour {
 	
 	public void SaveRestart(){
 		
-		// Clears all saved data and the score, then writes the starting shield prices back.
+		// Clears all saved data and the score, then writes the starting shield prices back and
+		// refreshes the shown entry.
 		PlayerPrefs.DeleteAll ();
 		PlayerPrefs.DeleteKey ("SchieldCost");
 		PlayerPrefs.DeleteKey ("SwordCost");
@@ -236,6 +237,9 @@ public class TooltipShield : MonoBehaviour {
 			WeaponCost [i] = WeaponCost2[i];
 				PlayerPrefs.SetInt ("ShieldCost" + i, WeaponCost [i]);
 		}
+
+		SetButton ();
+		ButtonEnable ();
 
 	}
 }
