@@ -12,8 +12,8 @@ public class WeaponSpawnEnemy : MonoBehaviour {
 		GameObject enemyWeapon = Instantiate(WeaponPrefab, WeaponHandler.transform.position, WeaponHandler.transform.rotation) as GameObject;
 		enemyWeapon.transform.parent = WeaponHandler;
 
-		WeaponPrefab.transform.position = WeaponHandler.transform.position;
-		WeaponPrefab.transform.rotation = WeaponHandler.transform.rotation;
+		enemyWeapon.transform.position = WeaponHandler.transform.position;
+		enemyWeapon.transform.rotation = WeaponHandler.transform.rotation;
 	}
 
 

@@ -25,7 +25,7 @@ public class vCollisionMessage : MonoBehaviour
 
     void Sleep()
     {
-        sleeping = false;
+        sleeping = true;
     }
 }
 

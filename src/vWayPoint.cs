@@ -8,9 +8,10 @@ public class vWaypoint : vPoint
     public bool randomPatrolPoint;
     public SphereCollider sphereCollider;
 
+    static System.Random newSeed = new System.Random();
+
     public Vector3 GetRandomSubPoint()
     {
-        System.Random newSeed = new System.Random();
         // The upper bound is exclusive, so the index stays below Count.
         int index = newSeed.Next(0, subPoints.Count);
         return GetSubPoint(index);
