@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 
-		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Component => Engine.objects.Where(o => !o.destroyed && !o.asset && (includeInactive || o.activeInHierarchy)).SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
+		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Component => Engine.objects.Where(o => !o.destroyed && !o.asset && (includeInactive || o.activeInHierarchy)).SelectMany(o => o.components.OfType<T>()).ToArray();
 	}
 
 	public sealed class GameObject : Object
