@@ -50,7 +50,7 @@ public class DoorOpener : MonoBehaviour
 				if(audioSource != null && OpenDoorSounds.Count > 0)
 				{
 					AudioClip randomClip = OpenDoorSounds[Random.Range (0, OpenDoorSounds.Count)];
-					GameObject source = Instantiate(audioSource, transform.position, transform.rotation) as GameObject;
+					GameObject source = Instantiate(audioSource, transform.position, transform.rotation);
 					source.GetComponent<AudioSource>().PlayOneShot(randomClip);
 				}
 			}
@@ -77,7 +77,7 @@ public class DoorOpener : MonoBehaviour
 			if(audioSource != null && CloseDoorSounds.Count > 0)
 			{
 				AudioClip randomClip = CloseDoorSounds[Random.Range (0, CloseDoorSounds.Count)];
-				GameObject source = Instantiate(audioSource, transform.position, transform.rotation) as GameObject;
+				GameObject source = Instantiate(audioSource, transform.position, transform.rotation);
 				source.GetComponent<AudioSource>().PlayOneShot(randomClip);
 			}
 			}

@@ -12,11 +12,9 @@ public class HealthStaminaText : MonoBehaviour
 	/// </summary>
 	public void TextEnable()
 	{
-		float Health = HealthAndStaminaPlus.heroHealth;
-		HealthText.text = string.Empty + Health;
+		HealthText.text = string.Empty + HealthAndStaminaPlus.heroHealth;
 
-		float Stamina = HealthAndStaminaPlus.heroStamina;
-		StaminaText.text = string.Empty + Stamina;
+		StaminaText.text = string.Empty + HealthAndStaminaPlus.heroStamina;
 	}
 
 }

@@ -35,9 +35,7 @@ public class InstantiatePrefab : MonoBehaviour {
 				
 				if (ItemDropAfterDead [index] != null) {
 					
-					GameObject ItemDroped;
-					
-					ItemDroped = (GameObject)Instantiate (ItemDropAfterDead [index], gameObject.transform.position, gameObject.transform.rotation);
+					Instantiate (ItemDropAfterDead [index], gameObject.transform.position, gameObject.transform.rotation);
 				}
 			}
 			// The prop is removed even when the picked slot is null and nothing spawns.
@@ -48,7 +46,7 @@ public class InstantiatePrefab : MonoBehaviour {
 	// Add a particle effect
 	void AddParticle(Vector3 pos){
 		if(ParticleObject){
-			GameObject Particle = (GameObject)Instantiate(ParticleObject, pos, transform.rotation);
+			GameObject Particle = Instantiate(ParticleObject, pos, transform.rotation);
 			Destroy(Particle, 1f);
 		}
 	}
@@ -81,7 +79,7 @@ public class InstantiatePrefab : MonoBehaviour {
 				
 				GameObject newObject;
 				
-				newObject = (GameObject)Instantiate (ObjectReplace,  transform.position, transform.rotation);
+				newObject = Instantiate (ObjectReplace,  transform.position, transform.rotation);
 				
 				if (DestroyontherObject) {
 					
@@ -105,7 +103,7 @@ public class InstantiatePrefab : MonoBehaviour {
 						GameObject ItemDroped;
 						
 						// The drop appears 2 units above the prop.
-						ItemDroped = (GameObject)Instantiate (ItemDropAfterDead [index], gameObject.transform.position+Vector3.up*2, gameObject.transform.rotation);
+						ItemDroped = Instantiate (ItemDropAfterDead [index], gameObject.transform.position+Vector3.up*2, gameObject.transform.rotation);
 						
 						if (ItemDroped.GetComponent<Rigidbody> ()) {
 

@@ -19,7 +19,7 @@ public class LoadLevelManager : MonoBehaviour
 		// The path is built from the saved name, so "Level1.3" loads
 		// "ArealAndLevelmanager/Level1.3".
 		LevelManager = Resources.Load("ArealAndLevelmanager/"+ LevelName,typeof(GameObject)) as GameObject;
-		GameObject clone = Instantiate(LevelManager);
+		Instantiate(LevelManager);
 
 		Areal = Resources.Load("ArealAndLevelmanager/Areal",typeof(GameObject)) as GameObject;
 		Instantiate(Areal, ArealPosition.transform.position, ArealPosition.transform.rotation);

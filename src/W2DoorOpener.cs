@@ -73,7 +73,7 @@ public class W2DoorOpener : MonoBehaviour
 								 																		//transform.position = genaue Position von der 
 																										//Tür 
 																										//und transform.rotaton = genau die Rotation von der Tür 
-						GameObject source = Instantiate(audioSource, transform.position, transform.rotation) as GameObject;
+						GameObject source = Instantiate(audioSource, transform.position, transform.rotation);
 						source.GetComponent<AudioSource>().PlayOneShot(randomClip);
 					}
 
@@ -88,7 +88,7 @@ public class W2DoorOpener : MonoBehaviour
 						if(audioSource != null && OpenDoorSounds.Count > 0)
 						{
 							AudioClip randomClip = OpenDoorSounds[Random.Range (0, OpenDoorSounds.Count)];
-							GameObject source = Instantiate(audioSource, transform.position, transform.rotation) as GameObject;
+							GameObject source = Instantiate(audioSource, transform.position, transform.rotation);
 							source.GetComponent<AudioSource>().PlayOneShot(randomClip);
 						}
 					}

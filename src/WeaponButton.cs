@@ -393,8 +393,7 @@ public class WeaponButton : MonoBehaviour {
 						// GameObject.Find only finds active objects. A missing "HealthScore" makes
 						// GetComponent throw.
 						HealthText = GameObject.Find ("HealthScore").GetComponent<Text>();
-						float heal = HealthAndStaminaPlus.heroHealth;
-						HealthText.text = "" + heal;
+						HealthText.text = "" + HealthAndStaminaPlus.heroHealth;
 
 				
 				
@@ -405,8 +404,7 @@ public class WeaponButton : MonoBehaviour {
 						HealthAndStaminaPlus.heroStamina += 10f;		
 						// Same lookup for "StaminaScore".
 						StaminaText = GameObject.Find ("StaminaScore").GetComponent<Text>();
-						float stamina = HealthAndStaminaPlus.heroStamina;
-						StaminaText.text = "" + stamina;
+						StaminaText.text = "" + HealthAndStaminaPlus.heroStamina;
 
 					}
 				

@@ -9,7 +9,7 @@ public class WeaponSpawnEnemy : MonoBehaviour {
 	void Start () {
 
 		// The weapon is parented to the handler so it follows the hand.
-		GameObject enemyWeapon = Instantiate(WeaponPrefab, WeaponHandler.transform.position, WeaponHandler.transform.rotation) as GameObject;
+		GameObject enemyWeapon = Instantiate(WeaponPrefab, WeaponHandler.transform.position, WeaponHandler.transform.rotation);
 		enemyWeapon.transform.parent = WeaponHandler;
 
 		enemyWeapon.transform.position = WeaponHandler.transform.position;
