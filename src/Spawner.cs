@@ -18,7 +18,7 @@ public class Spawner : MonoBehaviour
 	
 	public int SpawnerNumber;				//Soll den Spawner eine Nummer zuweisen um mit dem Level Manger zu verbinden
 	public LevelManager manager;			//Level Manger Script ist in die Variabel
-	private GameObject GameObject;										
+	private GameObject spawnerObject;										
 	public GameObject[] Enemies; 											
 	private int maxEnemiesArray;
 	private string [] EnemieNames;
@@ -34,11 +34,11 @@ public class Spawner : MonoBehaviour
 	private int maxWaves;
 	private int WavesArrayFiller;
 	/// <summary>
-	/// Wave index: spawning uses Waves[maxArray] then increments it, so it also counts finished
+	/// Spawning uses Waves[waveIndex] then increments it, so it also counts finished
 	/// waves and is compared with BossWaveNumber and Waves.Length; it passes Waves.Length once the
 	/// last wave has spawned.
 	/// </summary>
-	private int maxArray;
+	private int waveIndex;
 	private int EnemyCount;
 
 	public float startWait;											//Zeit bis zum Start des Spawn
@@ -123,7 +123,7 @@ public class Spawner : MonoBehaviour
 																	//und 4 der letzte ist nicht variable )
 		}
 
-		GameObject = this.gameObject;								//Kriegt das Spawner Objekt
+		spawnerObject = this.gameObject;								//Kriegt das Spawner Objekt
 		coroutine = SpawnWaves();									//Legt die Coroutine zum Spawn an
 
 		restart = false;											//Variable Bestütigt das der Spawner restartet 
@@ -188,7 +188,7 @@ public class Spawner : MonoBehaviour
 			}
 			// The boss spawns after the wave with index BossWaveNumber is spawned, so
 			// BossWaveNumber 2 adds the boss after the second spawned wave.
-			if(maxArray == BossWaveNumber && Boss != null && BossUse == true)				//Wenn Waveanzahl sein muss und der Boss nicht leer ist
+			if(waveIndex == BossWaveNumber && Boss != null && BossUse == true)				//Wenn Waveanzahl sein muss und der Boss nicht leer ist
 			{
 				int	spawnPointIndex = Random.Range(0, SpawnPoints.Length);   				//Wählt zufällig einen Spawnpunkt für den Boss aus
 				Instantiate(Boss, SpawnPoints [spawnPointIndex].transform.position, SpawnPoints[spawnPointIndex].transform.rotation);
@@ -196,19 +196,19 @@ public class Spawner : MonoBehaviour
 			}
 					// Ends once every entry of Waves has been used; e.g. with 3 waves the loop
 					// finishes after the third.
-					if(maxArray == Waves.Length)											//Sobald alle Wellen erstellt wurden 
+					if(waveIndex == Waves.Length)											//Sobald alle Wellen erstellt wurden 
 					{
-					maxArray ++;
+					waveIndex ++;
 					StopCoroutine(coroutine);												//Coroutine wird beendet
 					break;
 					}
 
 					// Post-increment: reads the current wave's count, then advances the index.
-					EnemyCount = Waves[maxArray++]; 										//Gegneranzahl der nächsten Welle, Wellenzähler wird hochgezählt
+					EnemyCount = Waves[waveIndex++]; 										//Gegneranzahl der nächsten Welle, Wellenzähler wird hochgezählt
 					
 				if(WavesText != null)
 				{
-				WavesText.text = "Waves: " +maxArray+ "/" +maxWaves; 						//Zeigt Waves Text
+				WavesText.text = "Waves: " +waveIndex+ "/" +maxWaves; 						//Zeigt Waves Text
 
 				}
 				yield return new WaitForSeconds (waveWait);									//Wartet bis zur nächsten Welle
@@ -224,8 +224,8 @@ public class Spawner : MonoBehaviour
 	{
 		// StartCoroutine on the same stored IEnumerator resumes it from its last yield rather than
 		// restarting it; it is called only while paused, since a running one would be stepped twice.
-		if(EnemyOnLife < EnemyCount && maxArray <= Waves.Length && coroutineRunning == false)							/*Wenn die Gegner die auf dem Spawner am leben sind kleiner sind als die Anzahl an in der WelleEnemyCount 
-																								 und maxArray kleiner gleich der Länge von Waves ist 
+		if(EnemyOnLife < EnemyCount && waveIndex <= Waves.Length && coroutineRunning == false)							/*Wenn die Gegner die auf dem Spawner am leben sind kleiner sind als die Anzahl an in der WelleEnemyCount 
+																								 und waveIndex kleiner gleich der Länge von Waves ist 
 																							*/
 		{
 			StartCoroutine(coroutine);														//Starte Coroutine
@@ -246,7 +246,7 @@ public class Spawner : MonoBehaviour
 	/// </summary>
 	void LockOutTrue()
 	{
-		if(maxArray > Waves.Length && EnemyOnLife == 0 && restart == false)				//Wenn alle Gegner in der letzten Welle angespwant wurden und keine mehr draußen sind und der
+		if(waveIndex > Waves.Length && EnemyOnLife == 0 && restart == false)				//Wenn alle Gegner in der letzten Welle angespwant wurden und keine mehr draußen sind und der
 																							//Restart auf falsch steht
 		{
 			CancelInvoke ("LockOutTrue");													//Der Sieg zählt nur einmal
@@ -312,7 +312,7 @@ public class Spawner : MonoBehaviour
 			}
 			else
 			{
-				Gizmos.DrawLine (GameObject.transform.position, SpawnPoints [i].transform.position); 
+				Gizmos.DrawLine (spawnerObject.transform.position, SpawnPoints [i].transform.position); 
 			}
 		}
 		}
@@ -369,7 +369,7 @@ public class Spawner : MonoBehaviour
 			
 
 			// The extra colliders are disabled so later contact does not start the fight again;
-			// Example re-enables them on restart.
+			// RestartTimer re-enables them on restart.
 			for(int i=0; i <myColliders.Length; i++)
 			{
 				myColliders [i].enabled = false;											//Deaktiviert die zusätzlichen Collider des Spawners 
@@ -408,13 +408,13 @@ public class Spawner : MonoBehaviour
 		CancelInvoke ("LockOutTrue");
 	
 		EnemyCount = Waves [0];																//Resettet die Wave
-		maxArray = 1;																		//Resettet alles auf 1
+		waveIndex = 1;																		//Resettet alles auf 1
 
 		DestroyAllObjects ();																//Zerstört alle Gegner
 		// Start runs again after a one-second delay, rebuilding waves and a new coroutine; it also
 		// increments W2DoorOpener.SpawnerCount again, so this spawner's count is taken back first.
 		W2DoorOpener.SpawnerCount --;
-		StartCoroutine (Example ());													//ruft die Timer Coroutine wo 1 sec. gewartet wird 
+		StartCoroutine (RestartTimer ());													//ruft die Timer Coroutine wo 1 sec. gewartet wird 
 		if(WavesText != null)
 		{
 		WavesText.text = "Waves: " +1+ "/" +maxWaves;										//Und der Wave Text wird neugesetzt auf 1 
@@ -425,7 +425,7 @@ public class Spawner : MonoBehaviour
 		AktivedAllSpawner (); 																//Alle Spawner wieder aktiviert
 	}
 
-		IEnumerator Example()																//Timer Coroutine
+		IEnumerator RestartTimer()																//Timer Coroutine
 	{
 			yield return new WaitForSeconds (1.0f); 										//Wartet mit der 1 sec.
 
