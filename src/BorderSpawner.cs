@@ -10,32 +10,32 @@ public class BorderSpawner : MonoBehaviour {
 
 	public Transform[] Borderposition = new Transform[15];
 
-	GameObject[] WallTyp = new GameObject[15];
+	GameObject[] WallPrefabs = new GameObject[15];
 	GameObject ExitPrefab;
 
 	string[] WallMaterial = new string[15];
-	string[] Walls = new string[15];
+	string[] WallTypes = new string[15];
 
 
 	void Start () {
 		manager = GameObject.FindGameObjectWithTag ("LevelManager").GetComponent <LevelManager>();
 		
-		// The bound is 15 from WallTyp, so serializedBorder and Borderposition need at least 15
-		// entries.
-		for (int i = 0; i < WallTyp.Length; i++) {
+		// The bound is 15 from WallPrefabs, so serializedBorder and Borderposition need at least
+		// 15 entries.
+		for (int i = 0; i < WallPrefabs.Length; i++) {
 			
 			WallMaterial[i] = manager.serializedBorder[i].myWallMaterial.ToString();
 			
-			Walls [i] = manager.serializedBorder[i].myWallTyp.ToString();
+			WallTypes [i] = manager.serializedBorder[i].myWallTyp.ToString();
 			
 			
 			//load the option for wall material and wall typ
-			if(Walls[i] != "None" && WallMaterial[i] != "None"){
+			if(WallTypes[i] != "None" && WallMaterial[i] != "None"){
 				
 				// Enum names form the path, e.g. Stone and Door load "Wall/Stone/Door". Renaming a
 				// value breaks the lookup.
-				WallTyp[i] = Resources.Load ("Wall/"+ WallMaterial[i]+"/"+Walls[i], typeof(GameObject))as GameObject;
-				Instantiate (WallTyp[i], Borderposition [i].transform.position, Borderposition [i].transform.rotation);
+				WallPrefabs[i] = Resources.Load ("Wall/"+ WallMaterial[i]+"/"+WallTypes[i], typeof(GameObject))as GameObject;
+				Instantiate (WallPrefabs[i], Borderposition [i].transform.position, Borderposition [i].transform.rotation);
 				
 				//Spawn the wall exit
 				ExitPrefab = Resources.Load ("Wall/Goal", typeof(GameObject)) as GameObject;

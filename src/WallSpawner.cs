@@ -8,8 +8,8 @@ public class WallSpawner : MonoBehaviour {
 	private LevelManager manager;
 	public int cellNumber;
 	public Transform[] Wallposition = new Transform[2];
-	private GameObject[] WallTyp = new GameObject[2];
-	private string[] Walls = new string[2];
+	private GameObject[] WallPrefabs = new GameObject[2];
+	private string[] WallTypes = new string[2];
 	private GameObject ExitPrefab;
 	private string WallMaterial;
 	private GameObject EnemySpawner;
@@ -42,14 +42,14 @@ public class WallSpawner : MonoBehaviour {
 		// "None".
 		if(WallMaterial != "None")
 		{
-			for(int i = 0; i < WallTyp.Length; i++)
+			for(int i = 0; i < WallPrefabs.Length; i++)
 			{
-				Walls[i] = manager.serializedNodes[cellNumber].serializedWalls[i].myWallTyp.ToString();
-				if(Walls[i] != "None")
+				WallTypes[i] = manager.serializedNodes[cellNumber].serializedWalls[i].myWallTyp.ToString();
+				if(WallTypes[i] != "None")
 				{
 					// The prefab path joins material and wall type as "Wall/<material>/<type>".
-					WallTyp[i] = Resources.Load("Wall/"+ WallMaterial +"/"+ Walls[i],typeof(GameObject)) as GameObject;
-					Instantiate(WallTyp[i], Wallposition[i].transform.position, Wallposition[i].transform.rotation);
+					WallPrefabs[i] = Resources.Load("Wall/"+ WallMaterial +"/"+ WallTypes[i],typeof(GameObject)) as GameObject;
+					Instantiate(WallPrefabs[i], Wallposition[i].transform.position, Wallposition[i].transform.rotation);
 				}
 			}
 		}
@@ -57,7 +57,7 @@ public class WallSpawner : MonoBehaviour {
 		// Exits are placed even when the cell has no wall material.
 		ExitPrefab = Resources.Load("Wall/Goal",typeof(GameObject)) as GameObject;
 
-		for(int i = 0; i < WallTyp.Length; i++)
+		for(int i = 0; i < WallPrefabs.Length; i++)
 		{
 			if(manager.serializedNodes[cellNumber].serializedWalls[i].Exit)
 			{
@@ -68,9 +68,9 @@ public class WallSpawner : MonoBehaviour {
 		if(manager.serializedNodes[cellNumber].UseObstacle)
 		{
 			// Random.Range with ints excludes the upper bound, so this picks index 0 to 3.
-			int randomOobstacle = Random.Range(0,RandomObstaclesnames.Length);
+			int randomObstacle = Random.Range(0,RandomObstaclesnames.Length);
 
-			currentObstacle = Resources.Load("Obstacles/"+ RandomObstaclesnames[randomOobstacle],typeof(GameObject)) as GameObject;
+			currentObstacle = Resources.Load("Obstacles/"+ RandomObstaclesnames[randomObstacle],typeof(GameObject)) as GameObject;
 			Instantiate(currentObstacle, SpawnerPosition.transform.position, SpawnerPosition.transform.rotation);
 		}
 
