@@ -7,11 +7,11 @@ public class MenuSounds : MonoBehaviour
 	public AudioClip[] UISounds;
 	
 	/// <summary>
-	/// randClip must be a valid UISounds index; it is not randomised here.
+	/// clipIndex must be a valid UISounds index.
 	/// </summary>
-	public void PlaySound(int randClip)
+	public void PlaySound(int clipIndex)
 	{
-		MenuSource.clip = UISounds[randClip];
+		MenuSource.clip = UISounds[clipIndex];
 		MenuSource.Play ();
 	}
 }

@@ -34,14 +34,14 @@ public class Music : MonoBehaviour
 	public void PlayBattleMusic()
 	{
 		inCombat.TransitionTo(m_TransitionIn);
-		PlaySting2 ();
+		PlaySting ();
 	}
 
 	public void StopBattleMusic()
 	{
 		outOfCombat.TransitionTo(m_TransitionOut);
 	}
-	private void PlaySting2()
+	private void PlaySting()
 	{
 		int randClip = Random.Range (0, stings.Length);
 		stingSource.clip = stings[randClip];

@@ -15,7 +15,7 @@ public class ShieldSpawn : MonoBehaviour {
 	
 	public SelectButton SelectButtonScript;
 
-	private int selectionIndex2;
+	private int oldModelIndex;
 
 	public List<GameObject> models;
 
@@ -57,11 +57,11 @@ public class ShieldSpawn : MonoBehaviour {
 			models.Add(child.gameObject);
 		}
 
-		// selectionIndex2 is never assigned, so it is 0 and the first child is removed. An empty
+		// oldModelIndex is never assigned, so it is 0 and the first child is removed. An empty
 		// list throws here.
-		Destroy (models[selectionIndex2]);
+		Destroy (models[oldModelIndex]);
 
-		models.RemoveAt(selectionIndex2);
+		models.RemoveAt(oldModelIndex);
 
 	}
 

@@ -15,7 +15,7 @@ public class WeaponSpawn : MonoBehaviour {
 	
 	public SelectButton SelectButtonScript;
 
-	private int selectionIndex2;
+	private int oldModelIndex;
 
 	public List<GameObject> models;
 
@@ -54,10 +54,10 @@ public class WeaponSpawn : MonoBehaviour {
 			models.Add(child.gameObject);
 		}
 		
-		// selectionIndex2 stays 0, so the first child goes. Zero children throws on the index.
-		Destroy (models[selectionIndex2]);
+		// oldModelIndex stays 0, so the first child goes. Zero children throws on the index.
+		Destroy (models[oldModelIndex]);
 
-		models.RemoveAt(selectionIndex2);
+		models.RemoveAt(oldModelIndex);
 	}
 
 	//spawn weapon

@@ -8,12 +8,12 @@ public class vWaypoint : vPoint
     public bool randomPatrolPoint;
     public SphereCollider sphereCollider;
 
-    static System.Random newSeed = new System.Random();
+    static System.Random random = new System.Random();
 
     public Vector3 GetRandomSubPoint()
     {
         // The upper bound is exclusive, so the index stays below Count.
-        int index = newSeed.Next(0, subPoints.Count);
+        int index = random.Next(0, subPoints.Count);
         return GetSubPoint(index);
     }
 
